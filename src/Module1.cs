@@ -26,7 +26,7 @@ internal unsafe partial class Module1
     internal static b.Progress initializedPerAppDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static delegate*<void>* __onexitend_app_domain;
+    internal static void** __onexitend_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static void* lockHandle;
@@ -38,7 +38,7 @@ internal unsafe partial class Module1
     internal static uint __exit_list_size_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static delegate*<void>* __onexitbegin_app_domain;
+    internal static void** __onexitbegin_app_domain;
 
     /// <summary>
     /// Pointers in the exit lists are stored encoded. DecodePointer is applied before any read
@@ -79,8 +79,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DestroyEscapableHandleScope",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -97,6 +97,7 @@ internal unsafe partial class Module1
     /// The size argument must match the size the block was allocated with. The callers here pass 4
     /// or 128.
     /// </summary>
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll")]
     [System.Runtime.CompilerServices.MethodImpl(
         System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
         System.Runtime.CompilerServices.MethodImplOptions.PreserveSig
@@ -119,8 +120,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "KERNEL32.dll",
+        EntryPoint = "GetEnvironmentVariableA",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall
     )]
@@ -135,6 +136,7 @@ internal unsafe partial class Module1
     );
 
 
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll")]
     [System.Runtime.CompilerServices.MethodImpl(
         System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
         System.Runtime.CompilerServices.MethodImplOptions.PreserveSig
@@ -150,8 +152,8 @@ internal unsafe partial class Module1
     /// result handle, and the same pointer is returned.
     /// </summary>
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewObjectTemplate",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -171,8 +173,8 @@ internal unsafe partial class Module1
     /// it, that pointer receives the result and is returned.
     /// </summary>
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectTemplateNewInstance",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -188,8 +190,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "SetInternalFieldCount",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -204,8 +206,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectSet",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -223,8 +225,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "SetInternalField",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -240,8 +242,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GetInternalField",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -257,8 +259,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewStringFromUtf8",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -276,8 +278,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ConstructEscapableHandleScope",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -292,8 +294,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "EscapeSlot",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -308,8 +310,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ToLocalEmpty",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -321,8 +323,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DestroyHandleScope",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -336,8 +338,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "CreateHandle",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -352,8 +354,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "CreateHandleIsolate",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -368,8 +370,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GetCurrentIsolate",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -381,8 +383,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GetCurrentContext",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -397,8 +399,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewExternal",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -414,8 +416,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ExternalValue",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -429,8 +431,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "Utf8ValueChars",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -444,8 +446,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "Utf8ValueLength",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -459,8 +461,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ValueToString",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -475,8 +477,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ValueToObject",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -491,8 +493,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectGet",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -508,8 +510,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ConstructUtf8Value",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -524,8 +526,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DestroyUtf8Value",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -539,8 +541,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsFunction",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -557,8 +559,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ConstructHandleScope",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -573,8 +575,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "StringValueChars",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -588,8 +590,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "StringValueLength",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -603,8 +605,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "msvcrt.dll",
+        EntryPoint = "_wassert",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -620,8 +622,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "BufferLength",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -635,8 +637,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "BufferCopy",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -653,8 +655,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "BufferData",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -668,8 +670,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewBuffer",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -685,8 +687,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "BufferHasInstance",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -703,8 +705,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "FunctionCall",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -722,8 +724,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectSetIndex",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -742,8 +744,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectSetNoContext",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -762,8 +764,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectGetIndex",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -779,8 +781,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GetPropertyNames",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -795,8 +797,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ObjectHas",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -814,8 +816,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewObject",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -830,8 +832,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewNumber",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -847,8 +849,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ConstructStringValue",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -863,8 +865,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DestroyStringValue",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -878,8 +880,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "CompileScript",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -895,8 +897,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "RunScript",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -911,8 +913,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsString",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -929,8 +931,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsBoolean",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -947,8 +949,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsInt32",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -965,8 +967,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsUint32",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -983,8 +985,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsNumber",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1001,8 +1003,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsNull",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1019,8 +1021,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsUndefined",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1037,8 +1039,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "BooleanValue",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1054,8 +1056,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "IsArray",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1072,8 +1074,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NumberValue",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1087,8 +1089,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "Uint32Value",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1102,8 +1104,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "Int32Value",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1117,8 +1119,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GlobalizeReference",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1133,8 +1135,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DisposeGlobal",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1148,8 +1150,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "GetFunction",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1164,8 +1166,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewDate",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1181,8 +1183,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ArrayLength",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1196,8 +1198,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewArray",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1213,8 +1215,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewError",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1229,8 +1231,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ThrowException",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1246,8 +1248,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "NewInteger",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1263,8 +1265,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ContextGlobal",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1279,8 +1281,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "FatalException",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1295,8 +1297,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "ConstructTryCatch",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1311,8 +1313,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "DestroyTryCatch",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1326,8 +1328,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "HasCaught",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1344,8 +1346,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "CaughtException",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
     )]
@@ -1360,8 +1362,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_default_loop",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1374,8 +1376,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_sem_init",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1390,8 +1392,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_async_send",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1405,8 +1407,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "KERNEL32.dll",
+        EntryPoint = "GetCurrentThreadId",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall
     )]
@@ -1418,8 +1420,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_sem_post",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1433,8 +1435,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_sem_wait",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1448,8 +1450,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "node",
+        EntryPoint = "uv_unref",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1471,8 +1473,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "msvcrt.dll",
+        EntryPoint = "_cexit",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1484,8 +1486,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "KERNEL32.dll",
+        EntryPoint = "Sleep",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall
     )]
@@ -1499,8 +1501,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "msvcrt.dll",
+        EntryPoint = "abort",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -1520,8 +1522,8 @@ internal unsafe partial class Module1
 
 
     [System.Runtime.InteropServices.DllImport(
-        "",
-        EntryPoint = "",
+        "msvcrt.dll",
+        EntryPoint = "__FrameUnwindFilter",
         SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
     )]
@@ -2122,11 +2124,11 @@ internal unsafe partial class Module1
     {
         _exit_callback();
         gd = false;
-        if (gh)
+        if (initializedNativeFromCctor)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            gh = false;
+            initializedNativeFromCctor = false;
         }
         gk = false;
         return 0;
@@ -2469,7 +2471,7 @@ internal unsafe partial class Module1
     /// begin and end pointers are left as they were.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static int _atexit_helper(delegate* <void> func, uint* __pexit_list_size, delegate* <void>** __ponexitend_e, delegate* <void>** __ponexitbegin_e)
+    internal static int _atexit_helper(delegate* <void> func, uint* __pexit_list_size, void*** __ponexitend_e, void*** __ponexitbegin_e)
     {
         var canUse = true;
         if (func == null)
@@ -2486,33 +2488,33 @@ internal unsafe partial class Module1
                 {
                     // Both pointers are decoded before use. Dereferencing an encoded value, or
                     // storing a decoded one back, would break every later append.
-                    delegate* <void>* begin = (delegate* <void>*)DecodePointer(*(void**)__ponexitbegin_e);
-                    delegate* <void>* current = (delegate* <void>*)DecodePointer(*(void**)__ponexitend_e);
-                    // num is the used length in bytes and num >>> 2 is the entry count, because
-                    // each entry takes 4 bytes here, as the +4 step after the store shows.
+                    void** begin = (void**)DecodePointer(*(void**)__ponexitbegin_e);
+                    void** current = (void**)DecodePointer(*(void**)__ponexitend_e);
+                    // num is the used length in bytes, and dividing it by the size of one function
+                    // pointer gives the entry count.
                     var num = (int)((nint)current - (nint)begin);
                     // The list grows when the entry count has reached the capacity held in
                     // *__pexit_list_size. With capacity 32 and 32 entries stored, 32 - 1 < 32 is
                     // true, so the 33rd append grows the list first.
-                    var flag2 = *__pexit_list_size - 1u < (uint)(num >>> 2);
+                    var flag2 = *__pexit_list_size - 1u < (uint)(num / sizeof(delegate* <void>));
                     if (flag2)
                     {
                         try
                         {
-                            // Growth adds the current byte size, capped at 2048 bytes. For
-                            // capacity 32, 128 bytes become 256 and the capacity becomes 64. For
-                            // capacity 600, 2400 bytes become 4448 and the capacity becomes 1112.
-                            // The 512-entry cap below equals the 2048-byte cap at 4 bytes per
-                            // entry, so the byte size and the capacity stay in step.
-                            var num2 = *__pexit_list_size * 4u;
+                            // Growth adds the current byte size, capped at 512 entries. With 8-byte
+                            // entries, for capacity 32, 256 bytes become 512 and the capacity
+                            // becomes 64. For capacity 600, 4800 bytes become 8896 and the capacity
+                            // becomes 1112. The 512-entry cap below equals the byte cap, so the
+                            // byte size and the capacity stay in step.
+                            var num2 = *__pexit_list_size * (uint)sizeof(delegate* <void>);
                             uint num3;
-                            if (num2 < 2048u)
+                            if (num2 < 512u * (uint)sizeof(delegate* <void>))
                             {
                                 num3 = num2;
                             }
                             else
                             {
-                                num3 = 2048u;
+                                num3 = 512u * (uint)sizeof(delegate* <void>);
                             }
                             var num4 = num3;
                             var value = new System.IntPtr((int)(num2 + num4));
@@ -2522,8 +2524,8 @@ internal unsafe partial class Module1
                             // current is rebuilt from the byte offset saved before the
                             // reallocation, because the block may have moved and the old pointers
                             // may then be stale.
-                            current = (delegate* <void>*)((nint)value2.ToPointer() + num);
-                            begin = (delegate* <void>*)value2.ToPointer();
+                            current = (void**)((nint)value2.ToPointer() + num);
+                            begin = (void**)value2.ToPointer();
                             var num5 = *__pexit_list_size;
                             uint num6;
                             if (512u < num5)
@@ -2543,21 +2545,21 @@ internal unsafe partial class Module1
                             // If the large reallocation fails, a much smaller one is tried before
                             // giving up. A second OutOfMemoryException falls through to the outer
                             // catch, and the call returns -1.
-                            var value3 = new System.IntPtr((int)*__pexit_list_size * 4 + 8);
+                            var value3 = new System.IntPtr((int)*__pexit_list_size * sizeof(delegate* <void>) + 2 * sizeof(delegate* <void>));
                             var intPtr3 = new System.IntPtr(begin);
                             var intPtr4 = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(intPtr3, value3);
                             var value4 = intPtr4;
                             // current is rebased by its distance from the old begin. The old begin
                             // is only used in the arithmetic and is not dereferenced.
-                            current = (delegate* <void>*)((nint)value4.ToPointer() - (nint)begin + (nint)current);
-                            begin = (delegate* <void>*)value4.ToPointer();
+                            current = (void**)((nint)value4.ToPointer() - (nint)begin + (nint)current);
+                            begin = (void**)value4.ToPointer();
                             *(int*)__pexit_list_size = *(int*)__pexit_list_size + 4;
                         }
                     }
                     *current = func;
                     // end moves past the new entry only after the entry is written. Both pointers
                     // are re-encoded and stored last, while the lock is still held.
-                    current = (delegate* <void>*)((nint)current + 4);
+                    current = (void**)((nint)current + sizeof(delegate* <void>));
                     *(void**)__ponexitbegin_e = EncodePointer(begin);
                     *(void**)__ponexitend_e = EncodePointer(current);
                     return 0;
@@ -2580,7 +2582,7 @@ internal unsafe partial class Module1
 
 
     /// <summary>
-    /// Creates the list with room for 32 entries: 128 bytes at 4 bytes each. Begin and end start
+    /// Creates the list with room for 32 entries, one function pointer each. Begin and end start
     /// equal, which means the list is empty. A lock reference is always taken. The result is 1 only
     /// when the lock object exists, and otherwise 0 with nothing allocated.
     /// </summary>
@@ -2593,8 +2595,8 @@ internal unsafe partial class Module1
         var lockReady = InitializeLock();
         if (lockReady == canInitialize)
         {
-            var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            gu = (delegate* <void>*)EncodePointer(intPtr.ToPointer());
+            var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * sizeof(delegate* <void>));
+            gu = (void**)EncodePointer(intPtr.ToPointer());
             gy = gu;
             gv = 32u;
             result = 1;
@@ -2604,7 +2606,7 @@ internal unsafe partial class Module1
 
 
     /// <summary>
-    /// Uses the same 32-entry, 128-byte layout for the app-domain list, but returns 1 whether or
+    /// Uses the same 32-entry layout for the app-domain list, but returns 1 whether or
     /// not the lock was ready. When the lock was not ready, the list fields keep their previous
     /// values.
     /// </summary>
@@ -2616,8 +2618,8 @@ internal unsafe partial class Module1
         var lockReady = InitializeLock();
         if (lockReady == canInitialize)
         {
-            var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate* <void>*)EncodePointer(intPtr.ToPointer());
+            var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * sizeof(delegate* <void>));
+            __onexitbegin_app_domain = (void**)EncodePointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }
