@@ -25,7 +25,6 @@ namespace b
     {
     }
 
-    [System.Serializable]
     internal class ModuleLoadException : System.Exception
     {
         internal ModuleLoadException(string message)
@@ -43,7 +42,6 @@ namespace b
     /// Thrown when the cleanup after a failed load fails too: the inner exception is the cause of
     /// the failed load, the nested exception the failure of its cleanup.
     /// </summary>
-    [System.Serializable]
     internal class ModuleLoadExceptionHandlerException : ModuleLoadException
     {
         internal ModuleLoadExceptionHandlerException(string message, System.Exception innerException, System.Exception nestedException)

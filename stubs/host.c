@@ -17,8 +17,7 @@ static uintptr_t secret;
 
 __attribute__((constructor)) static void make_secret(void)
 {
-    if (getrandom(&secret, sizeof secret, 0) != sizeof secret)
-        secret = (uintptr_t)&secret;
+    getrandom(&secret, sizeof secret, 0);
 }
 
 void *EncodePointer(void *pointer)
