@@ -2553,7 +2553,7 @@ internal unsafe partial class Module1
                             // is only used in the arithmetic and is not dereferenced.
                             current = (void**)((nint)value4.ToPointer() - (nint)begin + (nint)current);
                             begin = (void**)value4.ToPointer();
-                            *(int*)__pexit_list_size = *(int*)__pexit_list_size + 4;
+                            *(int*)__pexit_list_size = *(int*)__pexit_list_size + 2;
                         }
                     }
                     *current = func;
