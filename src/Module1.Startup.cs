@@ -203,22 +203,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sets the lock object: the first call allocates the handle kept in lockHandle, later calls
-    /// retarget it.
+    /// Sets the lock object: allocates a new handle for it and keeps it in lockHandle.
     /// </summary>
     [System.Security.SecurityCritical]
     internal static void kq(object value)
     {
-        var handle = GetLockHandle();
-        if (handle == null)
-        {
-            lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
-        }
-        else
-        {
-            var gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
-            gcHandle.Target = value;
-        }
+        lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
     }
 
     /// <summary>
