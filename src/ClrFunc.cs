@@ -68,6 +68,14 @@ internal unsafe class ClrFunc
         NewString(&key, name);
         var value = default(v8.g);
         Module1.ObjectGet(@object, &value, *(v8.g*)&key);
+        return ReadUtf8(value);
+    }
+
+    /// <summary>
+    /// The value as a string.
+    /// </summary>
+    internal static string ReadUtf8(v8.g value)
+    {
         var utf8 = default(v8.String.Utf8Value);
         Module1.ConstructUtf8Value(&utf8, value);
         var result = new string(Module1.Utf8ValueChars(&utf8), 0, Module1.Utf8ValueLength(&utf8), System.Text.Encoding.UTF8);

@@ -30,15 +30,6 @@ public unsafe class HostTests : System.IDisposable
         return result;
     }
 
-    private static string ReadUtf8(void* handle)
-    {
-        var utf8 = default(v8.String.Utf8Value);
-        Module1.ConstructUtf8Value(&utf8, new v8.g { val_ = handle });
-        var result = new string(Module1.Utf8ValueChars(&utf8), 0, Module1.Utf8ValueLength(&utf8), System.Text.Encoding.UTF8);
-        Module1.DestroyUtf8Value(&utf8);
-        return result;
-    }
-
     [Xunit.Fact]
     public void CallbackFunctionIsANewLocalToTheHeldFunction()
     {
@@ -80,7 +71,7 @@ public unsafe class HostTests : System.IDisposable
         {
             Module1.StringToLocalChecked(Module1.NewUtf8String(&made, (sbyte*)bytes), &local);
         }
-        Xunit.Assert.Equal("h\u00e9llo", ReadUtf8(local.val_));
+        Xunit.Assert.Equal("h\u00e9llo", ClrFunc.ReadUtf8(new v8.g { val_ = local.val_ }));
 
         var empty = default(v8.aq);
         local.val_ = &local;
