@@ -8,40 +8,31 @@ internal enum __scrt_native_startup_state
 internal unsafe partial class Module1
 {
     /// <summary>
-    /// The process exit list: encoded begin (gu) and end (gy), and its capacity in entries (gv).
+    /// The process exit list: its encoded begin and end, and its capacity in entries.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static void** gu;
+    internal static void** __onexitbegin_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static void** gy;
+    internal static void** __onexitend_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static uint gv;
+    internal static uint __exit_list_size;
 
     /// <summary>
     /// How many domains hold the module.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int ge;
+    internal static int appDomainRefCount;
 
-    /// <summary>
-    /// The default domain was entered.
-    /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool gb;
+    internal static bool defaultDomainEntered;
 
-    /// <summary>
-    /// The per-process part is initialized.
-    /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool gd;
+    internal static bool perProcessGlobalsInitialized;
 
-    /// <summary>
-    /// The native part is initialized.
-    /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool gk;
+    internal static bool nativeGlobalsInitialized;
 
     /// <summary>
     /// The reason of a DllMain call in progress, or uint.MaxValue when none is.
@@ -75,12 +66,12 @@ internal unsafe partial class Module1
     /// the stage that failed.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static void kb(b.LanguageSupport* i)
+    internal static void RunLoadStages(b.LanguageSupport* i)
     {
         var isDefaultDomain = System.AppDomain.CurrentDomain.IsDefaultAppDomain();
         if (isDefaultDomain)
         {
-            gb = true;
+            defaultDomainEntered = true;
         }
         else if (NeedsNativeInitialization())
         {
@@ -94,7 +85,7 @@ internal unsafe partial class Module1
         if (isDefaultDomain)
         {
             SetErrorMessage((cm*)i, "The C++ module failed to load during native initialization.\n");
-            gk = true;
+            nativeGlobalsInitialized = true;
             if (!__scrt_is_safe_for_managed_code())
             {
                 throw new System.InvalidOperationException("Managed code cannot run while a DllMain call is in progress.");
@@ -112,7 +103,7 @@ internal unsafe partial class Module1
             initializedPerProcess = b.Progress.Started;
             _initatexit_m();
             initializedPerProcess = b.Progress.Finished;
-            gd = true;
+            perProcessGlobalsInitialized = true;
         }
 
         SetErrorMessage((cm*)i, "The C++ module failed to load during appdomain initialization.\n");
@@ -127,7 +118,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The module has per-process globals: its process exit list.
     /// </summary>
-    internal static bool jj()
+    internal static bool HasPerProcessGlobals()
     {
         return true;
     }
@@ -135,7 +126,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The module has native globals: its startup state.
     /// </summary>
-    internal static bool jk()
+    internal static bool HasNativeGlobals()
     {
         return true;
     }
@@ -144,7 +135,7 @@ internal unsafe partial class Module1
     /// Runs DoNothingCallback in the default domain, which here is the current one.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static void jn()
+    internal static void CallDoNothingInDefaultDomain()
     {
         DoNothingCallback(null);
     }
@@ -153,7 +144,7 @@ internal unsafe partial class Module1
     /// The last domain's teardown.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static void ke()
+    internal static void CleanupLastDomain()
     {
         if (GetStartupFlag())
         {
@@ -170,7 +161,7 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static void _exit_callback()
     {
-        RunExitList(ref gv, ref gy, ref gu);
+        RunExitList(ref __exit_list_size, ref __onexitend_m, ref __onexitbegin_m);
     }
 
     /// <summary>
@@ -206,7 +197,7 @@ internal unsafe partial class Module1
     /// Sets the lock object: allocates a new handle for it and keeps it in lockHandle.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static void kq(object value)
+    internal static void AllocLockHandle(object value)
     {
         lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
     }
@@ -215,7 +206,7 @@ internal unsafe partial class Module1
     /// The lock object, or null when there is none.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static object kr()
+    internal static object GetLockObject()
     {
         var handle = GetLockHandle();
         if (handle == null)
@@ -229,7 +220,7 @@ internal unsafe partial class Module1
     /// Frees the lock object's handle and clears lockHandle.
     /// </summary>
     [System.Security.SecurityCritical]
-    internal static void ks()
+    internal static void FreeLockHandle()
     {
         var handle = GetLockHandle();
         if (handle != null)

@@ -2022,7 +2022,7 @@ internal unsafe partial class Module1
         int num;
         // && binds tighter than ||, so the startup-state check belongs only to the right-hand
         // clause. The left-hand clause alone is enough to return true.
-        if (jj() && !gd || jk() && !gk && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
+        if (HasPerProcessGlobals() && !perProcessGlobalsInitialized || HasNativeGlobals() && !nativeGlobalsInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
         {
             num = 1;
         }
@@ -2039,7 +2039,7 @@ internal unsafe partial class Module1
     )]
     internal static bool GetStartupFlag()
     {
-        return gb;
+        return defaultDomainEntered;
     }
 
     /// <summary>
@@ -2090,7 +2090,7 @@ internal unsafe partial class Module1
     internal static void InitializeDefaultAppDomain(b.LanguageSupport* i)
     {
         SetErrorMessage((cm*)i, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        jn();
+        CallDoNothingInDefaultDomain();
     }
 
 
@@ -2123,14 +2123,14 @@ internal unsafe partial class Module1
     internal static int DomainUnloadCleanup(void* cookie)
     {
         _exit_callback();
-        gd = false;
+        perProcessGlobalsInitialized = false;
         if (initializedNativeFromCctor)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
             initializedNativeFromCctor = false;
         }
-        gk = false;
+        nativeGlobalsInitialized = false;
         return 0;
     }
 
@@ -2149,11 +2149,11 @@ internal unsafe partial class Module1
         {
             // The count is decremented before the exit callback, in the same order as Cleanup, and
             // isLast gates the final teardown.
-            var isLast = System.Threading.Interlocked.Decrement(ref ge) == 0;
+            var isLast = System.Threading.Interlocked.Decrement(ref appDomainRefCount) == 0;
             CallAppExitCallback();
             if (isLast)
             {
-                ke();
+                CleanupLastDomain();
             }
         }
     }
@@ -2173,11 +2173,11 @@ internal unsafe partial class Module1
         {
             // The app exit callback runs on every call. The further teardown runs only when this
             // decrement brought the shared count to zero.
-            var flag = System.Threading.Interlocked.Decrement(ref ge) == 0;
+            var flag = System.Threading.Interlocked.Decrement(ref appDomainRefCount) == 0;
             CallAppExitCallback();
             if (flag)
             {
-                ke();
+                CleanupLastDomain();
             }
         }
         catch (System.Exception nestedException)
@@ -2228,10 +2228,10 @@ internal unsafe partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref ge);
+                System.Threading.Interlocked.Increment(ref appDomainRefCount);
                 flag = true;
             }
-            kb(i);
+            RunLoadStages(i);
         }
         catch (System.Exception exception)
         {
@@ -2329,7 +2329,7 @@ internal unsafe partial class Module1
     internal static void SetLockObject(object value)
     {
         lockHandle = null;
-        kq(value);
+        AllocLockHandle(value);
     }
 
 
@@ -2341,7 +2341,7 @@ internal unsafe partial class Module1
     internal static bool IsLockCreated()
     {
         int num;
-        if (kr() == null)
+        if (GetLockObject() == null)
         {
             num = 0;
         }
@@ -2381,7 +2381,7 @@ internal unsafe partial class Module1
         lockRefCount = lockRefCount - 1;
         if (lockRefCount == 0)
         {
-            ks();
+            FreeLockHandle();
         }
     }
 
@@ -2390,7 +2390,7 @@ internal unsafe partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static void EnterLock()
     {
-        System.Threading.Monitor.Enter(kr());
+        System.Threading.Monitor.Enter(GetLockObject());
     }
 
 
@@ -2398,7 +2398,7 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static void ExitLock()
     {
-        System.Threading.Monitor.Exit(kr());
+        System.Threading.Monitor.Exit(GetLockObject());
     }
 
 
@@ -2596,9 +2596,9 @@ internal unsafe partial class Module1
         if (lockReady == canInitialize)
         {
             var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * sizeof(delegate* <void>));
-            gu = (void**)EncodePointer(intPtr.ToPointer());
-            gy = gu;
-            gv = 32u;
+            __onexitbegin_m = (void**)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;

@@ -71,7 +71,7 @@ public unsafe class ModuleTests
         Xunit.Assert.Equal(b.Progress.Finished, Module1.initializedPerProcess);
         Xunit.Assert.Equal(b.Progress.Finished, Module1.initializedPerAppDomain);
         Xunit.Assert.Equal(1, Module1.initialized);
-        Xunit.Assert.Equal(32u, Module1.gv);
+        Xunit.Assert.Equal(32u, Module1.__exit_list_size);
         Xunit.Assert.Equal(32u, Module1.__exit_list_size_app_domain);
         Xunit.Assert.Equal(__scrt_native_startup_state.initialized, Module1.__scrt_current_native_startup_state);
     }
@@ -79,14 +79,14 @@ public unsafe class ModuleTests
     [Xunit.Fact]
     public void LoadFailsWhileDllMainRuns()
     {
-        var domains = Module1.ge;
+        var domains = Module1.appDomainRefCount;
         Module1.__scrt_native_dllmain_reason = 1;
         try
         {
             var failure = Xunit.Assert.Throws<b.ModuleLoadException>(Load);
             Xunit.Assert.Equal("The C++ module failed to load during native initialization.\n", failure.Message);
             Xunit.Assert.IsType<System.InvalidOperationException>(failure.InnerException);
-            Xunit.Assert.Equal(domains, Module1.ge);
+            Xunit.Assert.Equal(domains, Module1.appDomainRefCount);
 
             Reload();
             Module1.__scrt_native_dllmain_reason = 1;
@@ -152,7 +152,7 @@ public unsafe class ModuleTests
         {
             Xunit.Assert.Equal(-1, Module1._atexit_helper(null, &size, &end, &begin));
             Module1.DomainUnload(null, null);
-            Xunit.Assert.Null(Module1.kr());
+            Xunit.Assert.Null(Module1.GetLockObject());
             Xunit.Assert.Equal(-1, Module1._atexit_helper(&First, &size, &end, &begin));
             Xunit.Assert.True(begin == end);
             Xunit.Assert.Equal(32u, size);
@@ -170,13 +170,13 @@ public unsafe class ModuleTests
         {
             Module1.DomainUnload(null, null);
             Module1.AddLockRef();
-            var lockObject = Module1.kr();
+            var lockObject = Module1.GetLockObject();
             Module1.AddLockRef();
             Xunit.Assert.Equal(2, Module1.lockRefCount);
             Module1.ReleaseLock();
-            Xunit.Assert.Same(lockObject, Module1.kr());
+            Xunit.Assert.Same(lockObject, Module1.GetLockObject());
             Module1.ReleaseLock();
-            Xunit.Assert.Null(Module1.kr());
+            Xunit.Assert.Null(Module1.GetLockObject());
             Xunit.Assert.True(Module1.lockHandle == null);
         }
         finally
