@@ -23,7 +23,7 @@ internal static unsafe class Program
         else
         {
             var block = Module1.ExternalValue((v8.External*)&implicitArgs[3]);
-            var method = Module1.GetClrFunc((bi*)block).Method;
+            var method = Module1.GetClrFunc((gcroot<ClrFunc>*)block).Method;
             System.Console.WriteLine("External: block 0x" + ((nint)block).ToString("x"));
             System.Console.WriteLine("Method: " + method.DeclaringType.FullName + "." + method.Name + " (" + method + ")");
         }

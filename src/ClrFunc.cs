@@ -29,8 +29,8 @@ internal unsafe class ClrFunc
             var methodName = ReadString(options, "method");
             var method = type.GetMethod(methodName) ?? throw new System.MissingMethodException(type.FullName, methodName);
             var block = Module1.@new(4);
-            Module1.AllocClrFuncHandle((bi*)block);
-            Module1.SetClrFunc((bi*)block, new ClrFunc(method));
+            Module1.AllocClrFuncHandle((gcroot<ClrFunc>*)block);
+            Module1.SetClrFunc((gcroot<ClrFunc>*)block, new ClrFunc(method));
             var external = default(v8.ae);
             Module1.NewExternal(&external, isolate, block);
             info->info_->implicit_args_[3] = *(void**)external.val_;

@@ -78,13 +78,13 @@ internal unsafe partial class Module1
             InitializeDefaultAppDomain(i);
         }
 
-        SetErrorMessage((cm*)i, "The C++ module failed to load during vtable initialization.\n");
+        SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load during vtable initialization.\n");
         initializedVtables = b.Progress.Started;
         initializedVtables = b.Progress.Finished;
 
         if (isDefaultDomain)
         {
-            SetErrorMessage((cm*)i, "The C++ module failed to load during native initialization.\n");
+            SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load during native initialization.\n");
             nativeGlobalsInitialized = true;
             if (!__scrt_is_safe_for_managed_code())
             {
@@ -99,14 +99,14 @@ internal unsafe partial class Module1
             initializedNative = b.Progress.Started;
             initializedNative = b.Progress.Finished;
 
-            SetErrorMessage((cm*)i, "The C++ module failed to load during process initialization.\n");
+            SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load during process initialization.\n");
             initializedPerProcess = b.Progress.Started;
             _initatexit_m();
             initializedPerProcess = b.Progress.Finished;
             perProcessGlobalsInitialized = true;
         }
 
-        SetErrorMessage((cm*)i, "The C++ module failed to load during appdomain initialization.\n");
+        SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load during appdomain initialization.\n");
         initializedPerAppDomain = b.Progress.Started;
         _initatexit_app_domain();
         initializedPerAppDomain = b.Progress.Finished;

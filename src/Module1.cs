@@ -1659,7 +1659,7 @@ internal unsafe partial class Module1
     /// InvalidCastException.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static ClrFunc GetClrFunc(bi* i)
+    internal static ClrFunc GetClrFunc(gcroot<ClrFunc>* i)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -1674,7 +1674,7 @@ internal unsafe partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static bi* SetClrFunc(bi* i, ClrFunc t)
+    internal static gcroot<ClrFunc>* SetClrFunc(gcroot<ClrFunc>* i, ClrFunc t)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -1691,7 +1691,7 @@ internal unsafe partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void FreeClrFuncHandle(bi* i)
+    internal static void FreeClrFuncHandle(gcroot<ClrFunc>* i)
     {
         var a = *(int*)i;
         var handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(a);
@@ -1707,7 +1707,7 @@ internal unsafe partial class Module1
     /// </summary>
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static bi* AllocClrFuncHandle(bi* i)
+    internal static gcroot<ClrFunc>* AllocClrFuncHandle(gcroot<ClrFunc>* i)
     {
         var p = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)i = (int)p.ToPointer();
@@ -1817,7 +1817,7 @@ internal unsafe partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static bz* SetAction(bz* i, System.Action t)
+    internal static gcroot<System.Action>* SetAction(gcroot<System.Action>* i, System.Action t)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -1830,7 +1830,7 @@ internal unsafe partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void FreeActionHandle(bz* i)
+    internal static void FreeActionHandle(gcroot<System.Action>* i)
     {
         var a = *(int*)i;
         var handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(a);
@@ -1841,7 +1841,7 @@ internal unsafe partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static bz* AllocActionHandle(bz* i)
+    internal static gcroot<System.Action>* AllocActionHandle(gcroot<System.Action>* i)
     {
         var p = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)i = (int)p.ToPointer();
@@ -1861,7 +1861,7 @@ internal unsafe partial class Module1
     /// NodejsFuncInvokeContext.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static NodejsFuncInvokeContext GetInvokeContext(cg* i)
+    internal static NodejsFuncInvokeContext GetInvokeContext(gcroot<NodejsFuncInvokeContext>* i)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -1871,7 +1871,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static cg* SetInvokeContext(cg* i, NodejsFuncInvokeContext t)
+    internal static gcroot<NodejsFuncInvokeContext>* SetInvokeContext(gcroot<NodejsFuncInvokeContext>* i, NodejsFuncInvokeContext t)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -1883,7 +1883,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void FreeInvokeContextHandle(cg* i)
+    internal static void FreeInvokeContextHandle(gcroot<NodejsFuncInvokeContext>* i)
     {
         var a = *(int*)i;
         var handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(a);
@@ -1893,7 +1893,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static cg* AllocInvokeContextHandle(cg* i)
+    internal static gcroot<NodejsFuncInvokeContext>* AllocInvokeContextHandle(gcroot<NodejsFuncInvokeContext>* i)
     {
         var p = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)i = (int)p.ToPointer();
@@ -1929,13 +1929,13 @@ internal unsafe partial class Module1
     {
         // The action is read before its handle is freed. After FreeActionHandle the slot is
         // zeroed, and the target can no longer be reached through it.
-        var action = GetAction((bz*)data);
+        var action = GetAction((gcroot<System.Action>*)data);
 
         // The handle and the 4-byte block are released before Invoke. An exception thrown by the
         // action therefore leaks neither, and the action must not use data.
         if (data != null)
         {
-            FreeActionHandle((bz*)data);
+            FreeActionHandle((gcroot<System.Action>*)data);
             delete(data, 4u);
         }
 
@@ -1943,7 +1943,7 @@ internal unsafe partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static System.Action GetAction(bz* i)
+    internal static System.Action GetAction(gcroot<System.Action>* i)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -2089,7 +2089,7 @@ internal unsafe partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static void InitializeDefaultAppDomain(b.LanguageSupport* i)
     {
-        SetErrorMessage((cm*)i, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         CallDoNothingInDefaultDomain();
     }
 
@@ -2102,7 +2102,7 @@ internal unsafe partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static void InitializeUninitializer(b.LanguageSupport* i)
     {
-        SetErrorMessage((cm*)i, "The C++ module failed to load during registration for the unload events.\n");
+        SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
     }
 
@@ -2197,7 +2197,7 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* i)
     {
-        AllocMessageHandle((cm*)i);
+        AllocMessageHandle((gcroot<string>*)i);
         return i;
     }
 
@@ -2205,7 +2205,7 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static void DestroyLanguageSupport(b.LanguageSupport* i)
     {
-        FreeMessageHandle((cm*)i);
+        FreeMessageHandle((gcroot<string>*)i);
     }
 
 
@@ -2218,7 +2218,7 @@ internal unsafe partial class Module1
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetErrorMessage((cm*)i, "The C++ module failed to load.\n");
+            SetErrorMessage((gcroot<string>*)i, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             // The increment sits in the finally of an empty try inside a constrained region. A
             // thread abort therefore cannot land between the increment and setting flag, so flag
@@ -2243,7 +2243,7 @@ internal unsafe partial class Module1
             }
             // GetErrorMessage returns whatever message was set last, which later stages may have
             // replaced.
-            ThrowModuleLoadException(GetErrorMessage((cm*)i), exception);
+            ThrowModuleLoadException(GetErrorMessage((gcroot<string>*)i), exception);
         }
         catch
         {
@@ -2253,7 +2253,7 @@ internal unsafe partial class Module1
             {
                 Cleanup(i, null);
             }
-            ThrowModuleLoadException(GetErrorMessage((cm*)i), null);
+            ThrowModuleLoadException(GetErrorMessage((gcroot<string>*)i), null);
         }
     }
 
@@ -2262,7 +2262,7 @@ internal unsafe partial class Module1
     /// error message string.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static string GetErrorMessage(cm* i)
+    internal static string GetErrorMessage(gcroot<string>* i)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -2273,7 +2273,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static cm* SetErrorMessage(cm* i, string t)
+    internal static gcroot<string>* SetErrorMessage(gcroot<string>* i, string t)
     {
         var @ref = *(int*)i;
         var handle = new System.IntPtr(@ref);
@@ -2286,7 +2286,7 @@ internal unsafe partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void FreeMessageHandle(cm* i)
+    internal static void FreeMessageHandle(gcroot<string>* i)
     {
         var a = *(int*)i;
         var handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(a);
@@ -2297,7 +2297,7 @@ internal unsafe partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static cm* AllocMessageHandle(cm* i)
+    internal static gcroot<string>* AllocMessageHandle(gcroot<string>* i)
     {
         var p = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)i = (int)p.ToPointer();

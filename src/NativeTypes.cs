@@ -1,34 +1,14 @@
-// The native types that Module1 names outside V8 and Nan. bi, bz, cg and cm are 4-byte slots that hold
-// a GCHandle value (of a ClrFunc, an Action, a NodejsFuncInvokeContext and the error message).
-[System.Runtime.InteropServices.StructLayout(
-    System.Runtime.InteropServices.LayoutKind.Sequential,
-    Size = 4
-)]
-internal struct bi
-{
-}
+// The native types that Module1 names outside V8 and Nan.
 
+/// <summary>
+/// A 4-byte slot that holds the GCHandle value of a T (a ClrFunc, an Action, a NodejsFuncInvokeContext
+/// or the error message).
+/// </summary>
 [System.Runtime.InteropServices.StructLayout(
     System.Runtime.InteropServices.LayoutKind.Sequential,
     Size = 4
 )]
-internal struct bz
-{
-}
-
-[System.Runtime.InteropServices.StructLayout(
-    System.Runtime.InteropServices.LayoutKind.Sequential,
-    Size = 4
-)]
-internal struct cg
-{
-}
-
-[System.Runtime.InteropServices.StructLayout(
-    System.Runtime.InteropServices.LayoutKind.Sequential,
-    Size = 4
-)]
-internal struct cm
+internal struct gcroot<T>
 {
 }
 

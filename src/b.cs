@@ -15,7 +15,7 @@ namespace b
     }
 
     /// <summary>
-    /// The first 4 bytes hold the GCHandle slot of the current error message (see cm).
+    /// The first 4 bytes hold the GCHandle slot of the current error message (a gcroot<string>).
     /// </summary>
     [System.Runtime.InteropServices.StructLayout(
         System.Runtime.InteropServices.LayoutKind.Sequential,

@@ -16,7 +16,7 @@ public unsafe class ClrFuncTests
         Program.InitializeClrFunc(implicitArgs, assembly, "ClrFuncTests", "InitializeClrFuncReturnsAnExternalOrThrowsAnError");
         Xunit.Assert.False(Module1.HasCaught((v8.TryCatch*)&tryCatch));
         var block = Module1.ExternalValue((v8.External*)&implicitArgs[3]);
-        Xunit.Assert.Same(typeof(ClrFuncTests).GetMethod("InitializeClrFuncReturnsAnExternalOrThrowsAnError"), Module1.GetClrFunc((bi*)block).Method);
+        Xunit.Assert.Same(typeof(ClrFuncTests).GetMethod("InitializeClrFuncReturnsAnExternalOrThrowsAnError"), Module1.GetClrFunc((gcroot<ClrFunc>*)block).Method);
 
         Program.InitializeClrFunc(implicitArgs, assembly, "NoSuchType", "Run");
         Xunit.Assert.True(Module1.HasCaught((v8.TryCatch*)&tryCatch));

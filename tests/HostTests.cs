@@ -123,19 +123,19 @@ public unsafe class HostTests : System.IDisposable
     {
         var block = Module1.@new(4);
         var func = new ClrFunc(null);
-        Module1.SetClrFunc(Module1.AllocClrFuncHandle((bi*)block), func);
-        Xunit.Assert.Same(func, Module1.GetClrFunc((bi*)block));
-        Module1.FreeClrFuncHandle((bi*)block);
-        Xunit.Assert.Throws<System.InvalidOperationException>(() => Module1.GetClrFunc((bi*)block));
+        Module1.SetClrFunc(Module1.AllocClrFuncHandle((gcroot<ClrFunc>*)block), func);
+        Xunit.Assert.Same(func, Module1.GetClrFunc((gcroot<ClrFunc>*)block));
+        Module1.FreeClrFuncHandle((gcroot<ClrFunc>*)block);
+        Xunit.Assert.Throws<System.InvalidOperationException>(() => Module1.GetClrFunc((gcroot<ClrFunc>*)block));
 
         var context = new NodejsFuncInvokeContext();
-        Module1.SetInvokeContext(Module1.AllocInvokeContextHandle((cg*)block), context);
-        Xunit.Assert.Same(context, Module1.GetInvokeContext((cg*)block));
-        Module1.FreeInvokeContextHandle((cg*)block);
+        Module1.SetInvokeContext(Module1.AllocInvokeContextHandle((gcroot<NodejsFuncInvokeContext>*)block), context);
+        Xunit.Assert.Same(context, Module1.GetInvokeContext((gcroot<NodejsFuncInvokeContext>*)block));
+        Module1.FreeInvokeContextHandle((gcroot<NodejsFuncInvokeContext>*)block);
 
-        Module1.SetErrorMessage(Module1.AllocMessageHandle((cm*)block), "message");
-        Xunit.Assert.Equal("message", Module1.GetErrorMessage((cm*)block));
-        Module1.FreeMessageHandle((cm*)block);
+        Module1.SetErrorMessage(Module1.AllocMessageHandle((gcroot<string>*)block), "message");
+        Xunit.Assert.Equal("message", Module1.GetErrorMessage((gcroot<string>*)block));
+        Module1.FreeMessageHandle((gcroot<string>*)block);
         Module1.delete(block, 4);
     }
 
@@ -144,7 +144,7 @@ public unsafe class HostTests : System.IDisposable
     {
         var ran = false;
         var block = Module1.@new(4);
-        Module1.SetAction(Module1.AllocActionHandle((bz*)block), () => ran = true);
+        Module1.SetAction(Module1.AllocActionHandle((gcroot<System.Action>*)block), () => ran = true);
         Module1.RunClrAction(block);
         Xunit.Assert.True(ran);
     }
