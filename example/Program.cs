@@ -53,7 +53,7 @@ internal static unsafe class Program
             values_ = (void**)options.val_,
             length_ = 1
         };
-        var info = new Nan.ah
+        var info = new Nan.FunctionCallbackInfo
         {
             info_ = &callbackInfo
         };

@@ -16,7 +16,7 @@ internal unsafe class ClrFunc
     /// ClrFunc. A .NET exception on the way is thrown into JavaScript as an Error with its message,
     /// and nothing is returned.
     /// </summary>
-    internal static void Initialize(Nan.ah* info)
+    internal static void Initialize(Nan.FunctionCallbackInfo* info)
     {
         var isolate = Module1.GetCurrentIsolate();
         var scope = default(Nan.HandleScope);

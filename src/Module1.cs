@@ -1582,7 +1582,7 @@ internal unsafe partial class Module1
         return GetEnvironmentVariableA(lpName, lpBuffer, nSize);
     }
 
-    internal static void initializeClrFunc(Nan.ah* info)
+    internal static void initializeClrFunc(Nan.FunctionCallbackInfo* info)
     {
         ClrFunc.Initialize(info);
     }
@@ -1650,7 +1650,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void DestroyCallback(Nan.ba* i)
+    internal static void DestroyCallback(Nan.Callback* i)
     {
     }
 
@@ -1718,7 +1718,7 @@ internal unsafe partial class Module1
     /// Creates a new local handle in the current isolate's innermost handle scope, so a scope must
     /// be open. An empty persistent yields an empty local instead.
     /// </summary>
-    internal static v8.q* GetCallbackFunction(v8.q* i, Nan.ba* p)
+    internal static v8.q* GetCallbackFunction(v8.q* i, Nan.Callback* p)
     {
         var isolate = GetCurrentIsolate();
 
@@ -1777,7 +1777,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void DestroyObjectWrap(Nan.bm* i)
+    internal static void DestroyObjectWrap(Nan.ObjectWrap* i)
     {
     }
 
@@ -1796,7 +1796,7 @@ internal unsafe partial class Module1
     /// Bit 0 of A_0 asks for the 4-byte block to be freed, and without it nothing is freed. The
     /// pointer is returned either way.
     /// </summary>
-    internal static void* DeleteCallback(Nan.ba* i, uint A_0)
+    internal static void* DeleteCallback(Nan.Callback* i, uint A_0)
     {
         if ((A_0 & 1) != 0)
         {

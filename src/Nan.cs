@@ -18,18 +18,18 @@ namespace Nan
     }
 
     /// <summary>
-    /// Nan's FunctionCallbackInfo: the V8 callback info, then the callback's data value.
+    /// The V8 callback info, then the callback's data value.
     /// </summary>
-    internal unsafe struct ah
+    internal unsafe struct FunctionCallbackInfo
     {
         internal v8.FunctionCallbackInfo* info_;
         internal v8.g data_;
     }
 
     /// <summary>
-    /// A callback: one persistent handle to the function.
+    /// One persistent handle to the function.
     /// </summary>
-    internal struct ba
+    internal struct Callback
     {
         internal v8.bk handle_;
     }
@@ -42,7 +42,7 @@ namespace Nan
     {
     }
 
-    internal struct bm
+    internal struct ObjectWrap
     {
     }
 }

@@ -34,14 +34,14 @@ public unsafe class HostTests : System.IDisposable
     public void CallbackFunctionIsANewLocalToTheHeldFunction()
     {
         var function = NewObject();
-        var callback = default(Nan.ba);
+        var callback = default(Nan.Callback);
         Module1.ResetPersistent(&callback.handle_, isolate, (v8.q*)&function);
         var local = default(v8.q);
         Module1.GetCallbackFunction(&local, &callback);
         Xunit.Assert.True(local.val_ != function.val_ && local.val_ != callback.handle_.val_);
         Xunit.Assert.True(*(void**)local.val_ == *(void**)function.val_);
 
-        var empty = default(Nan.ba);
+        var empty = default(Nan.Callback);
         Module1.GetCallbackFunction(&local, &empty);
         Xunit.Assert.True(local.val_ == null);
     }
