@@ -2472,14 +2472,13 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static int _atexit_helper(delegate* <void> func, uint* __pexit_list_size, void*** __ponexitend_e, void*** __ponexitbegin_e)
     {
-        var canUse = true;
         if (func == null)
         {
             return -1;
         }
         // TryEnterLock returns false when no lock object exists. The list is then left untouched
         // and -1 is returned.
-        if (TryEnterLock() == canUse)
+        if (TryEnterLock())
         {
             try
             {
@@ -2589,10 +2588,8 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static int _initatexit_m()
     {
-        var canInitialize = true;
         var result = 0;
-        var lockReady = InitializeLock();
-        if (lockReady == canInitialize)
+        if (InitializeLock())
         {
             var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * sizeof(delegate* <void>));
             __onexitbegin_m = (void**)EncodePointer(intPtr.ToPointer());
@@ -2613,9 +2610,7 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical]
     internal static int _initatexit_app_domain()
     {
-        var canInitialize = true;
-        var lockReady = InitializeLock();
-        if (lockReady == canInitialize)
+        if (InitializeLock())
         {
             var intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(32 * sizeof(delegate* <void>));
             __onexitbegin_app_domain = (void**)EncodePointer(intPtr.ToPointer());
