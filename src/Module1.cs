@@ -2172,9 +2172,9 @@ internal unsafe partial class Module1
         {
             // The app exit callback runs on every call. The further teardown runs only when this
             // decrement brought the shared count to zero.
-            var flag = System.Threading.Interlocked.Decrement(ref appDomainRefCount) == 0;
+            var isLast = System.Threading.Interlocked.Decrement(ref appDomainRefCount) == 0;
             CallAppExitCallback();
-            if (flag)
+            if (isLast)
             {
                 CleanupLastDomain();
             }
