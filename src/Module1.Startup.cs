@@ -49,6 +49,15 @@ internal unsafe partial class Module1
     [System.Security.SecuritySafeCritical]
     static Module1()
     {
+        Load();
+    }
+
+    /// <summary>
+    /// Builds a LanguageSupport, runs the load on it and destroys it.
+    /// </summary>
+    [System.Security.SecurityCritical]
+    internal static void Load()
+    {
         var languageSupport = default(b.LanguageSupport);
         ConstructLanguageSupport(&languageSupport);
         try

@@ -23,20 +23,6 @@ public unsafe class ModuleTests
         throw new System.InvalidOperationException("exit callback failed");
     }
 
-    private static void Load()
-    {
-        var languageSupport = default(b.LanguageSupport);
-        Module1.ConstructLanguageSupport(&languageSupport);
-        try
-        {
-            Module1.Initialize(&languageSupport);
-        }
-        finally
-        {
-            Module1.DestroyLanguageSupport(&languageSupport);
-        }
-    }
-
     /// <summary>
     /// Unloads the module, if that has not happened yet, and loads it again.
     /// </summary>
@@ -50,7 +36,7 @@ public unsafe class ModuleTests
         Module1.ResetInitializedNative();
         Module1.ResetInitializedPerProcess();
         Module1.ResetInitializedPerAppDomain();
-        Load();
+        Module1.Load();
     }
 
     private static void AddAppDomainExitCallback(delegate* <void> func)
@@ -83,7 +69,7 @@ public unsafe class ModuleTests
         Module1.__scrt_native_dllmain_reason = 1;
         try
         {
-            var failure = Xunit.Assert.Throws<b.ModuleLoadException>(Load);
+            var failure = Xunit.Assert.Throws<b.ModuleLoadException>(Module1.Load);
             Xunit.Assert.Equal("The C++ module failed to load during native initialization.\n", failure.Message);
             Xunit.Assert.IsType<System.InvalidOperationException>(failure.InnerException);
             Xunit.Assert.Equal(domains, Module1.appDomainRefCount);
@@ -91,7 +77,7 @@ public unsafe class ModuleTests
             Reload();
             Module1.__scrt_native_dllmain_reason = 1;
             AddAppDomainExitCallback(&Throwing);
-            var nested = Xunit.Assert.Throws<b.ModuleLoadExceptionHandlerException>(Load);
+            var nested = Xunit.Assert.Throws<b.ModuleLoadExceptionHandlerException>(Module1.Load);
             Xunit.Assert.IsType<System.InvalidOperationException>(nested.InnerException);
             Xunit.Assert.Equal("exit callback failed", nested.NestedException.Message);
         }
